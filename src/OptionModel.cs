@@ -37,8 +37,6 @@ namespace UpdaterWPF.Options
             this.GetViewPorts();
             this.RefreshRate = this.RefreshRate.Replace("Hz", "");
 
-            // Unlike the read pattern, no \r is required here, so Groups[1] may include text from
-            // any line containing '='.
             foreach (Match Datafield in Regex.Matches(this.Text, @"(.*)(=)(.*)"))
             {
                 string fieldName = Datafield.Groups[1].Value;
@@ -46,11 +44,9 @@ namespace UpdaterWPF.Options
                 string fieldVlue = this.GetFieldValue(fieldName);
                 if (fieldVlue != null)
                 {
-                    string patten = string.Format("({0})(=)(.*)", fieldName);
-                    // The pattern is not anchored, so a field whose name ends another field's name
-                    // also rewrites that line; the replacement adds \r\n while . leaves the old \r
-                    // in place, so each save appends one more line break.
-                    this.Text = Regex.Replace(this.Text, patten, "$1=" + fieldVlue + "\r\n");
+                    // Only lines starting with the exact key change; each keeps its own line break.
+                    string patten = string.Format("^({0})(=)([^\r\n]*)", fieldName);
+                    this.Text = Regex.Replace(this.Text, patten, "$1=" + fieldVlue, RegexOptions.Multiline);
                 }
             }
             // Writes to the fixed system folder under the application base, whatever path was read
@@ -96,9 +92,8 @@ namespace UpdaterWPF.Options
             {
                 this.Text = sr.ReadToEnd();
             }
-            // The trailing \r makes only CRLF-terminated lines match, and since . excludes \n the
-            // value stops before \r; a last line without a line break is never read.
-            foreach (Match Datafield in Regex.Matches(this.Text, "(.*)(=)(.*)\r"))
+            // The value stops before the line break, so a last line without one is read too.
+            foreach (Match Datafield in Regex.Matches(this.Text, "(.*)(=)([^\r\n]*)"))
             {
                 string fieldName = Datafield.Groups[1].Value;
                 string fieldValue = Datafield.Groups[3].Value;
