@@ -16,6 +16,8 @@ namespace UpdaterWPF.Tests
             File.WriteAllText(folder + "\\Option.ini", text);
             OptionModel model = new OptionModel();
             model.GetOptionData(folder);
+            File.Delete(folder + "\\Option.ini");
+            Directory.Delete(folder);
             return model;
         }
 
