@@ -22,10 +22,11 @@ namespace UpdaterWPF.Example
             model.RefreshRate = args[2];
             model.StartupFullScreen = args[3];
             // The game's folder holds system/; the example's output folder needs it made.
-            Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "system");
+            string systemFolder = AppDomain.CurrentDomain.BaseDirectory + "system";
+            Directory.CreateDirectory(systemFolder);
             model.UpdateFieldValue();
             Console.WriteLine("viewport {0} x {1}, refresh rate {2}", model.GamePlayViewportX, model.GamePlayViewportY, model.RefreshRate);
-            Console.WriteLine("saved {0}:", AppDomain.CurrentDomain.BaseDirectory + "system\\Option.ini");
+            Console.WriteLine("saved {0}:", systemFolder + "\\Option.ini");
             Console.WriteLine(model.Text);
         }
     }
