@@ -41,12 +41,12 @@ namespace UpdaterWPF.Options
             {
                 string fieldName = Datafield.Groups[1].Value;
                 // Null means the field is not one this model edits, so its line is kept as read.
-                string fieldVlue = this.GetFieldValue(fieldName);
-                if (fieldVlue != null)
+                string fieldValue = this.GetFieldValue(fieldName);
+                if (fieldValue != null)
                 {
                     // Only lines starting with the exact key change; each keeps its own line break.
-                    string patten = string.Format("^({0})(=)([^\r\n]*)", fieldName);
-                    this.Text = Regex.Replace(this.Text, patten, "$1=" + fieldVlue, RegexOptions.Multiline);
+                    string pattern = string.Format("^({0})(=)([^\r\n]*)", fieldName);
+                    this.Text = Regex.Replace(this.Text, pattern, "$1=" + fieldValue, RegexOptions.Multiline);
                 }
             }
             // Writes to the fixed system folder under the application base, whatever path was read
